@@ -58,7 +58,7 @@ namespace ValheimGaldrFix
     [HarmonyPatch(typeof(AccessTools), nameof(AccessTools.Method), new Type[] { typeof(Type), typeof(string), typeof(Type[]), typeof(Type[]) })]
     internal class HarmonyFallbackPatch
     {
-        private static void Postref(ref MethodInfo __result, Type type, string name, Type[] parameters)
+        private static void Postfix(ref MethodInfo __result, Type type, string name, Type[] parameters)
         {
             // This matches only the four-argument Character.Message lookup. Other lookups pass
             // through unchanged.
